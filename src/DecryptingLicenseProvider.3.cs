@@ -54,13 +54,13 @@ namespace App.Licensing
             return LicenseHost.ILicenseLoader.GetHandler();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetLicenseLocation(object e, IntelliLock.Licensing.LicenseLocation n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetLocation(n);
+        internal static void SetLicenseLocation(object e, LicenseLocation n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetLocation(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetLicenseStatus(object e, IntelliLock.Licensing.LicenseStatus n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetStatus(n);
+        internal static void SetLicenseStatus(object e, LicenseStatus n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetStatus(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void NotifyLicenseStatus(object e, IntelliLock.Licensing.LicenseStatus n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).NotifyStatus(n);
+        internal static void NotifyLicenseStatus(object e, LicenseStatus n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).NotifyStatus(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ReportLicenseStatus(object e, IntelliLock.Licensing.LicenseStatus n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).ReportStatus(n);
+        internal static void ReportLicenseStatus(object e, LicenseStatus n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).ReportStatus(n);
         /// <summary>
         /// The usage mode tells design time from run time; the base LicenseContext returns null
         /// from GetSavedLicenseKey and ignores SetSavedLicenseKey.
@@ -114,7 +114,7 @@ namespace App.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CombineFlags(bool e, bool n, bool o, bool p, bool q, bool r)
         {
-            return CombineFlagsCore(e, n, o, p, q, r);
+            return ComputeLicenseKey(e, n, o, p, q, r);
         }
 
         /// <summary>
@@ -271,9 +271,9 @@ namespace App.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static IntelliLock.Licensing.LicenseLocation GetLicenseLocation(object e) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).GetLocation();
+        internal static LicenseLocation GetLicenseLocation(object e) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).GetLocation();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static IntelliLock.Licensing.LicenseStatus GetLicenseStatus(object e) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).GetStatus();
+        internal static LicenseStatus GetLicenseStatus(object e) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).GetStatus();
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetFirstFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetFirstFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -20,73 +20,73 @@ namespace App.Licensing
             /// </summary>
             static LicenseFieldNames()
             {
-                LookupBaseKey = StringResources.LogStrings.eT22t9cHe(6226);
+                LookupBaseKey = StringResources.LogStrings.GetString(6226);
 
-                LookupHashKey = StringResources.LogStrings.eT22t9cHe(6276);
+                LookupHashKey = StringResources.LogStrings.GetString(6276);
 
-                LookupSaltValue = StringResources.LogStrings.eT22t9cHe(6292);
+                LookupSaltValue = StringResources.LogStrings.GetString(6292);
 
-                LookupIvValue = StringResources.LogStrings.eT22t9cHe(6330);
+                LookupIvValue = StringResources.LogStrings.GetString(6330);
 
-                LookupPassword = StringResources.LogStrings.eT22t9cHe(6362);
+                LookupPassword = StringResources.LogStrings.GetString(6362);
 
-                CustomerIdKey = StringResources.LogStrings.eT22t9cHe(6400);
+                CustomerIdKey = StringResources.LogStrings.GetString(6400);
 
-                EditionKey = StringResources.LogStrings.eT22t9cHe(6442);
+                EditionKey = StringResources.LogStrings.GetString(6442);
 
-                LookupFolderName = StringResources.LogStrings.eT22t9cHe(6484);
+                LookupFolderName = StringResources.LogStrings.GetString(6484);
 
-                LookupRegistryPath = StringResources.LogStrings.eT22t9cHe(6522);
+                LookupRegistryPath = StringResources.LogStrings.GetString(6522);
 
-                ewZHOMOA1 = StringResources.LogStrings.eT22t9cHe(6560);
+                LookupAuxText = StringResources.LogStrings.GetString(6560);
 
-                LookupProductCode = StringResources.LogStrings.eT22t9cHe(6606);
+                LookupProductCode = StringResources.LogStrings.GetString(6606);
 
-                DefaultLicenseTypeKey = StringResources.LogStrings.eT22t9cHe(6640);
+                DefaultLicenseTypeKey = StringResources.LogStrings.GetString(6640);
 
-                LookupLicenseTag = StringResources.LogStrings.eT22t9cHe(6702);
+                LookupLicenseTag = StringResources.LogStrings.GetString(6702);
 
-                ActivationCodeKey = StringResources.LogStrings.eT22t9cHe(6734);
+                ActivationCodeKey = StringResources.LogStrings.GetString(6734);
 
-                LookupSessionToken = StringResources.LogStrings.eT22t9cHe(6760);
+                LookupSessionToken = StringResources.LogStrings.GetString(6760);
 
-                LookupPrefixText = StringResources.LogStrings.eT22t9cHe(6790);
+                LookupPrefixText = StringResources.LogStrings.GetString(6790);
 
-                LookupSuffixText = StringResources.LogStrings.eT22t9cHe(6814);
+                LookupSuffixText = StringResources.LogStrings.GetString(6814);
 
-                LookupDelimiter = StringResources.LogStrings.eT22t9cHe(6852);
+                LookupDelimiter = StringResources.LogStrings.GetString(6852);
 
-                LookupSeparator = StringResources.LogStrings.eT22t9cHe(6884);
+                LookupSeparator = StringResources.LogStrings.GetString(6884);
 
-                LookupEncodingName = StringResources.LogStrings.eT22t9cHe(6926);
+                LookupEncodingName = StringResources.LogStrings.GetString(6926);
 
-                ChannelKey = StringResources.LogStrings.eT22t9cHe(6962);
+                ChannelKey = StringResources.LogStrings.GetString(6962);
 
-                LanguageKey = StringResources.LogStrings.eT22t9cHe(7000);
+                LanguageKey = StringResources.LogStrings.GetString(7000);
 
-                LookupMarkerText = StringResources.LogStrings.eT22t9cHe(7034);
+                LookupMarkerText = StringResources.LogStrings.GetString(7034);
 
-                FeatureFlagsKey = StringResources.LogStrings.eT22t9cHe(7070);
+                FeatureFlagsKey = StringResources.LogStrings.GetString(7070);
 
-                LookupStatusText = StringResources.LogStrings.eT22t9cHe(7098);
+                LookupStatusText = StringResources.LogStrings.GetString(7098);
 
-                LicenseTypeKey = StringResources.LogStrings.eT22t9cHe(7104);
+                LicenseTypeKey = StringResources.LogStrings.GetString(7104);
 
-                LicenseVersionKey = StringResources.LogStrings.eT22t9cHe(7110);
+                LicenseVersionKey = StringResources.LogStrings.GetString(7110);
 
-                GraceDaysKey = StringResources.LogStrings.eT22t9cHe(7116);
+                GraceDaysKey = StringResources.LogStrings.GetString(7116);
 
-                HardwareIdKey = StringResources.LogStrings.eT22t9cHe(7122);
+                HardwareIdKey = StringResources.LogStrings.GetString(7122);
 
-                IssueDateKey = StringResources.LogStrings.eT22t9cHe(7128);
+                IssueDateKey = StringResources.LogStrings.GetString(7128);
 
-                ExpiryDateKey = StringResources.LogStrings.eT22t9cHe(7134);
+                ExpiryDateKey = StringResources.LogStrings.GetString(7134);
 
-                LicenseeNameKey = StringResources.LogStrings.eT22t9cHe(7140);
+                LicenseeNameKey = StringResources.LogStrings.GetString(7140);
 
-                LookupExtraText = StringResources.LogStrings.eT22t9cHe(7146);
+                LookupExtraText = StringResources.LogStrings.GetString(7146);
 
-                eaKpreRo9 = StringResources.LogStrings.eT22t9cHe(7154);
+                LookupTrailerText = StringResources.LogStrings.GetString(7154);
             }
         }
 
@@ -194,7 +194,7 @@ namespace App.Licensing
             /// </summary>
             internal bool IsTrialLicense(string value)
             {
-                if (value == StringResources.LogStrings.eT22t9cHe(7160))
+                if (value == StringResources.LogStrings.GetString(7160))
                     return true;
                 else
                     return false;
@@ -289,7 +289,7 @@ namespace App.Licensing
             {
                 // The separator goes only between pairs, never before the first name.
                 if (payloadBuffer.Length > 0)
-                    payloadBuffer += StringResources.LogStrings.eT22t9cHe(7166);
+                    payloadBuffer += StringResources.LogStrings.GetString(7166);
 
                 payloadBuffer += name;
             }
@@ -297,20 +297,20 @@ namespace App.Licensing
 
             internal void AppendValue(object value)
             {
-                payloadBuffer += StringResources.LogStrings.eT22t9cHe(7172);
+                payloadBuffer += StringResources.LogStrings.GetString(7172);
                 // Only int, DateTime, ulong and string are accepted. Any other type, such as bool
                 // or long, throws. The date formats must produce the 4+2+2 digit layout that
                 // ParseDate slices.
                 if (value is int)
                     payloadBuffer += ((int)value).ToString();
                 else if (value is DateTime)
-                    payloadBuffer += ((DateTime)value).Year.ToString(StringResources.LogStrings.eT22t9cHe(7178)) + ((DateTime)value).Month.ToString(StringResources.LogStrings.eT22t9cHe(7186)) + ((DateTime)value).Day.ToString(StringResources.LogStrings.eT22t9cHe(7194));
+                    payloadBuffer += ((DateTime)value).Year.ToString(StringResources.LogStrings.GetString(7178)) + ((DateTime)value).Month.ToString(StringResources.LogStrings.GetString(7186)) + ((DateTime)value).Day.ToString(StringResources.LogStrings.GetString(7194));
                 else if (value is ulong)
                     payloadBuffer += ((ulong)value).ToString();
                 else if (value is string)
                     payloadBuffer += ((string)value).ToString();
                 else
-                    throw new Exception(StringResources.LogStrings.eT22t9cHe(7202));
+                    throw new Exception(StringResources.LogStrings.GetString(7202));
             }
         }
         
@@ -469,7 +469,7 @@ namespace App.Licensing
                 LicenseOwner = "";
 
                 IsPerpetual = true;
-                ContactEmail = StringResources.LogStrings.eT22t9cHe(7238);
+                ContactEmail = StringResources.LogStrings.GetString(7238);
                 // This reads LicenseFieldNames, which runs its static constructor first if it has
                 // not run yet.
                 ProductNameField = LicenseFieldNames.DefaultLicenseTypeKey;
@@ -495,16 +495,16 @@ namespace App.Licensing
                 AllowImport = true;
                 AllowMigration = true;
 
-                LicenseText = StringResources.LogStrings.eT22t9cHe(7256);
-                Region = StringResources.LogStrings.eT22t9cHe(7568);
-                Channel = StringResources.LogStrings.eT22t9cHe(7790);
-                Vendor = StringResources.LogStrings.eT22t9cHe(8218);
-                HelpUrl = StringResources.LogStrings.eT22t9cHe(8488);
-                ActivationMessage = StringResources.LogStrings.eT22t9cHe(8662);
-                ExpiredMessage = StringResources.LogStrings.eT22t9cHe(8996);
-                InvalidMessage = StringResources.LogStrings.eT22t9cHe(9050);
+                LicenseText = StringResources.LogStrings.GetString(7256);
+                Region = StringResources.LogStrings.GetString(7568);
+                Channel = StringResources.LogStrings.GetString(7790);
+                Vendor = StringResources.LogStrings.GetString(8218);
+                HelpUrl = StringResources.LogStrings.GetString(8488);
+                ActivationMessage = StringResources.LogStrings.GetString(8662);
+                ExpiredMessage = StringResources.LogStrings.GetString(8996);
+                InvalidMessage = StringResources.LogStrings.GetString(9050);
                 Checksum = "";
-                Description = StringResources.LogStrings.eT22t9cHe(9212);
+                Description = StringResources.LogStrings.GetString(9212);
 
                 ExtraProperties = new Hashtable();
             }
@@ -531,7 +531,7 @@ namespace App.Licensing
 
 
                     // The result of this check is returned unchanged.
-                    if (DecryptingLicenseProvider.ehZq0j7wK(DecryptingLicenseProvider.eYiQ4t4qq(StringResources.LogStrings.eT22t9cHe(9234)), data, signature))
+                    if (DecryptingLicenseProvider.VerifySignature(DecryptingLicenseProvider.CreatePublicKey(StringResources.LogStrings.GetString(9234)), data, signature))
                         return true;
                     else
                         return false;

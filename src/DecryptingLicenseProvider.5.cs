@@ -14,13 +14,11 @@ using System.Reflection.Emit;
 using System.Diagnostics;
 using Microsoft.Win32;
 
-using IntelliLock.Licensing;
-
 namespace App.Licensing
 {
 	internal partial class DecryptingLicenseProvider : LicenseProvider {
 
-		#region generated IntelliLock activation classes
+		#region generated activation classes
 
 		[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
 		[System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -112,7 +110,7 @@ namespace App.Licensing
 
 		#region license checking class
 
-		private partial class LicenseState {
+		internal partial class LicenseState {
 			private static System.Collections.Generic.Dictionary<string, int> fieldIndexes;
 			
 			internal bool ParseLicense(byte[] data) {
@@ -212,7 +210,7 @@ namespace App.Licensing
 										break;
 									}
 									case 4: {
-										this.ewZHOMOA1 = ParseFlag(parts[((i * 2) + 1)]);
+										this.AllowNetwork = ParseFlag(parts[((i * 2) + 1)]);
 										break;
 									}
 									case 5: {
@@ -296,7 +294,7 @@ namespace App.Licensing
 										break;
 									}
 									case 25: {
-										this.eaKpreRo9 = ParseDate(parts[((i * 2) + 1)]);
+										this.NextCheckTime = ParseDate(parts[((i * 2) + 1)]);
 										break;
 									}
 									case 26: {
@@ -388,7 +386,7 @@ namespace App.Licensing
 										break;
 									}
 									case 48: {
-										this.eNASU13qn = DecodeText(parts[((i * 2) + 1)]);
+										this.LicenseText = DecodeText(parts[((i * 2) + 1)]);
 										break;
 									}
 									case 49: {
@@ -500,7 +498,7 @@ namespace App.Licensing
 
 		#endregion
 
-		private class EvaluationExpiryHandler {
+		internal class EvaluationExpiryHandler {
 			internal static EvaluationExpiryHandler Instance;
 			internal System.Threading.Timer timer;
 			

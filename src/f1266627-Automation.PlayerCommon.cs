@@ -9,9 +9,9 @@ namespace App.Licensing
 {
     internal partial class DecryptingLicenseProvider : LicenseProvider
     {
-        private partial class BigNumber
+        internal partial class BigNumber
         {
-            private sealed partial class BigNumberMath
+            internal sealed partial class BigNumberMath
             {
                 public static BigNumber ShiftLeft(BigNumber value, int bits)
                 {
@@ -327,7 +327,7 @@ namespace App.Licensing
         internal delegate void
             StatusChangedHandler(
             object sender,
-            StatusChangedEventArgs e);
+            ActivateCompletedEventArgs e);
 
         internal struct NameBuffer
         {
