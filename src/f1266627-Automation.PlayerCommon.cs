@@ -56,7 +56,7 @@ namespace App.Licensing
                     }
                     int wordShift = bits >> 5;
                     int bitShift = bits & 31;
-                    BigNumber result = new BigNumber(Sign.Positive, value.Length - (uint)wordShift + 1u);
+                    BigNumber result = new BigNumber(Sign.Positive, (uint)Math.Max((long)value.Length - wordShift, 0L) + 1u);
                     uint index = (uint)(result.Data.Length - 1);
                     if (bitShift == 0)
                     {

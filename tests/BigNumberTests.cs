@@ -47,6 +47,7 @@ public class BigNumberTests
         BigNumber shifted = BigNumberMath.ShiftLeft(value, 40);
         Assert.Equal(new[] { 0u, 0xABCDEF00u, 0x89u }, Words(shifted));
         Assert.Equal(new[] { 0x89ABCDEFu }, Words(BigNumberMath.ShiftRight(shifted, 40)));
+        Assert.Equal(new[] { 0u }, Words(BigNumberMath.ShiftRight(value, 64)));
     }
 
     [Fact]
