@@ -54,13 +54,13 @@ namespace App.Licensing
             return LicenseHost.ILicenseLoader.GetHandler();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetLicenseLocation(object e, LicenseLocation n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetLocation(n);
+        internal static void SetLicenseLocation(object e, LicenseLocation n) => ((LicenseHost.ILicenseState)e).SetLocation(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetLicenseStatus(object e, LicenseStatus n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetStatus(n);
+        internal static void SetLicenseStatus(object e, LicenseStatus n) => ((LicenseHost.ILicenseState)e).SetStatus(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void NotifyLicenseStatus(object e, LicenseStatus n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).NotifyStatus(n);
+        internal static void NotifyLicenseStatus(object e, LicenseStatus n) => ((LicenseHost.ILicenseState)e).NotifyStatus(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ReportLicenseStatus(object e, LicenseStatus n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).ReportStatus(n);
+        internal static void ReportLicenseStatus(object e, LicenseStatus n) => ((LicenseHost.ILicenseState)e).ReportStatus(n);
         /// <summary>
         /// The usage mode tells design time from run time; the base LicenseContext returns null
         /// from GetSavedLicenseKey and ignores SetSavedLicenseKey.
@@ -271,71 +271,71 @@ namespace App.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static LicenseLocation GetLicenseLocation(object e) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).GetLocation();
+        internal static LicenseLocation GetLicenseLocation(object e) => ((LicenseHost.ILicenseState)e).GetLocation();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static LicenseStatus GetLicenseStatus(object e) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).GetStatus();
+        internal static LicenseStatus GetLicenseStatus(object e) => ((LicenseHost.ILicenseState)e).GetStatus();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetFirstFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetFirstFlag(n);
+        internal static void SetFirstFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetFirstFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetSecondFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetSecondFlag(n);
+        internal static void SetSecondFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetSecondFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetDaysRemaining(object e, int n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetDaysRemaining(n);
+        internal static void SetDaysRemaining(object e, int n) => ((LicenseHost.ILicenseState)e).SetDaysRemaining(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetUsageCount(object e, int n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetUsageCount(n);
+        internal static void SetUsageCount(object e, int n) => ((LicenseHost.ILicenseState)e).SetUsageCount(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetEvaluationFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetEvaluationFlag(n);
+        internal static void SetEvaluationFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetEvaluationFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetExpiryDate(object e, System.DateTime n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetExpiryDate(n);
+        internal static void SetExpiryDate(object e, System.DateTime n) => ((LicenseHost.ILicenseState)e).SetExpiryDate(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetAllowedFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetAllowedFlag(n);
+        internal static void SetAllowedFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetAllowedFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetLimitValue(object e, int n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetLimitValue(n);
+        internal static void SetLimitValue(object e, int n) => ((LicenseHost.ILicenseState)e).SetLimitValue(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetMaxCount(object e, int n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetMaxCount(n);
+        internal static void SetMaxCount(object e, int n) => ((LicenseHost.ILicenseState)e).SetMaxCount(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetPermittedFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetPermittedFlag(n);
+        internal static void SetPermittedFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetPermittedFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetQuotaValue(object e, int n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetQuotaValue(n);
+        internal static void SetQuotaValue(object e, int n) => ((LicenseHost.ILicenseState)e).SetQuotaValue(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetTrialPeriod(object e, int n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetTrialPeriod(n);
+        internal static void SetTrialPeriod(object e, int n) => ((LicenseHost.ILicenseState)e).SetTrialPeriod(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetActiveFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetActiveFlag(n);
+        internal static void SetActiveFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetActiveFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRetryCount(object e, int n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetRetryCount(n);
+        internal static void SetRetryCount(object e, int n) => ((LicenseHost.ILicenseState)e).SetRetryCount(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetLockedFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetLockedFlag(n);
+        internal static void SetLockedFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetLockedFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetGraceDays(object e, int n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetGraceDays(n);
+        internal static void SetGraceDays(object e, int n) => ((LicenseHost.ILicenseState)e).SetGraceDays(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetLicenseData(object e) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).GetLicenseData();
+        internal static object GetLicenseData(object e) => ((LicenseHost.ILicenseState)e).GetLicenseData();
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ClearSortedList(object e) => ((SortedList)e).Clear();
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddSortedItem(object e, object n, object o) => ((SortedList)e).Add(n, o);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetOnlineFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetOnlineFlag(n);
+        internal static void SetOnlineFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetOnlineFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetServerUrl(object e, object n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetServerUrl((string)n);
+        internal static void SetServerUrl(object e, object n) => ((LicenseHost.ILicenseState)e).SetServerUrl((string)n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetProductKey(object e, object n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetProductKey((string)n);
+        internal static void SetProductKey(object e, object n) => ((LicenseHost.ILicenseState)e).SetProductKey((string)n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetCheckFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetCheckFlag(n);
+        internal static void SetCheckFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetCheckFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetStrictFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetStrictFlag(n);
+        internal static void SetStrictFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetStrictFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetDebugFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetDebugFlag(n);
+        internal static void SetDebugFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetDebugFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetOfflineFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetOfflineFlag(n);
+        internal static void SetOfflineFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetOfflineFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetSignedFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetSignedFlag(n);
+        internal static void SetSignedFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetSignedFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetTamperFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetTamperFlag(n);
+        internal static void SetTamperFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetTamperFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRefreshFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetRefreshFlag(n);
+        internal static void SetRefreshFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetRefreshFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetTimeoutValue(object e, int n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetTimeoutValue(n);
+        internal static void SetTimeoutValue(object e, int n) => ((LicenseHost.ILicenseState)e).SetTimeoutValue(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetCacheFlag(object e, bool n) => ((e9DgSOsLACEMg8laHD.ILicenseState)e).SetCacheFlag(n);
+        internal static void SetCacheFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetCacheFlag(n);
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ResetPrimaryState(object e) => ((IStateResetter)e).Reset();
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,7 +1,7 @@
 using System;
 using App.Licensing;
 
-namespace e9DgSOsLACEMg8laHD
+namespace LicenseHost
 {
     /// <summary>
     /// The license state that the program reads and sets through the provider's wrappers.

@@ -8,7 +8,7 @@ namespace LicenseHost
     /// The process's one license state: what GetLicense found and what the program set through the
     /// provider's wrappers.
     /// </summary>
-    internal class ILicenseLoader : e9DgSOsLACEMg8laHD.ILicenseState
+    internal class ILicenseLoader : ILicenseState
     {
         private static readonly ILicenseLoader instance = new ILicenseLoader();
         internal LicenseLocation Location;
