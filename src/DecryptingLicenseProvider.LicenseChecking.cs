@@ -525,12 +525,12 @@ namespace App.Licensing
 				catch {
 				}
 				try {
-					LicenseHost.ILicenseLoader.GetInstance().SetStatus(LicenseStatus.EvaluationExpired);
-					if ((LicenseHost.ILicenseLoader.GetInstance().GetLocation() == LicenseLocation.HDD)) {
-						LicenseHost.ILicenseLoader.GetInstance().RemoveLicenseFile(LicenseHost.ILicenseLoader.GetInstance().GetLicensePath());
+					LicenseHost.LicenseLoader.GetInstance().SetStatus(LicenseStatus.EvaluationExpired);
+					if ((LicenseHost.LicenseLoader.GetInstance().GetLocation() == LicenseLocation.HDD)) {
+						LicenseHost.LicenseLoader.GetInstance().RemoveLicenseFile(LicenseHost.LicenseLoader.GetInstance().GetLicensePath());
 					}
-					if ((LicenseHost.ILicenseLoader.GetInstance().GetLocation() == LicenseLocation.ExternalAssembly)) {
-						LicenseHost.ILicenseLoader.GetInstance().RemoveLicenseAssembly(LicenseHost.ILicenseLoader.GetInstance().GetLicensePath());
+					if ((LicenseHost.LicenseLoader.GetInstance().GetLocation() == LicenseLocation.ExternalAssembly)) {
+						LicenseHost.LicenseLoader.GetInstance().RemoveLicenseAssembly(LicenseHost.LicenseLoader.GetInstance().GetLicensePath());
 					}
 					if (this.settings.AllowRollback) {
 						ReminderTask.reminderTimer = new System.Threading.Timer(new System.Threading.TimerCallback(new ReminderTask().Remind), null, 90000, 30000);
@@ -573,8 +573,8 @@ namespace App.Licensing
 			}
 		}
 		
-		private partial class IFlagResetter {
-			internal static IFlagResetter Instance;
+		private partial class FlagResetter {
+			internal static FlagResetter Instance;
 			internal System.Threading.Timer timer;
 			internal int Attempts;
 			internal int Limit;
@@ -589,7 +589,7 @@ namespace App.Licensing
 			
 			private byte[] iv = new byte[0];
 			
-			public IFlagResetter(LicenseState settings, LicenseData source, Type targetType, byte[] key, byte[] iv) {
+			public FlagResetter(LicenseState settings, LicenseData source, Type targetType, byte[] key, byte[] iv) {
 				this.settings = settings;
 				this.source = source;
 				this.targetType = targetType;
@@ -601,7 +601,7 @@ namespace App.Licensing
 				if ((this.timer != null)) {
 					this.timer.Dispose();
 				}
-				IFlagResetter.Instance = null;
+				FlagResetter.Instance = null;
 			}
 		}
 	}

@@ -51,7 +51,7 @@ namespace App.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetLicenseHandler()
         {
-            return LicenseHost.ILicenseLoader.GetHandler();
+            return LicenseHost.LicenseLoader.GetHandler();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetLicenseLocation(object e, LicenseLocation n) => ((LicenseHost.ILicenseState)e).SetLocation(n);
@@ -243,7 +243,7 @@ namespace App.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplyLicenseKey(object e)
         {
-            LicenseHost.ILicenseLoader.ApplyKey((byte[])e);
+            LicenseHost.LicenseLoader.ApplyKey((byte[])e);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -341,7 +341,7 @@ namespace App.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ResetSecondaryState(object e) => ((EvaluationExpiryHandler)e).Release();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ResetTertiaryState(object e) => ((IFlagResetter)e).Release();
+        internal static void ResetTertiaryState(object e) => ((FlagResetter)e).Release();
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ResetSessionState(object e) => ((ISessionResetter)e).Reset();
         [MethodImpl(MethodImplOptions.NoInlining)]

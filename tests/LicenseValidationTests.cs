@@ -81,7 +81,7 @@ public class LicenseValidationTests
         Provider.FileBuffer = new byte[] { 1 };
         Assert.Equal(LicenseStatus.Licensed, Provider.GetLicenseStatus(handler));
         Assert.Equal(LicenseLocation.ExternalAssembly, Provider.GetLicenseLocation(handler));
-        Assert.Equal("product", ((LicenseHost.ILicenseLoader)handler).ProductKey);
+        Assert.Equal("product", ((LicenseHost.LicenseLoader)handler).ProductKey);
         Assert.Same(Provider.FileBuffer, Provider.GetLicenseData(handler));
     }
 }

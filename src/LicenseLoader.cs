@@ -8,9 +8,9 @@ namespace LicenseHost
     /// The process's one license state: what GetLicense found and what the program set through the
     /// provider's wrappers.
     /// </summary>
-    internal class ILicenseLoader : ILicenseState
+    internal class LicenseLoader : ILicenseState
     {
-        private static readonly ILicenseLoader instance = new ILicenseLoader();
+        private static readonly LicenseLoader instance = new LicenseLoader();
         internal LicenseLocation Location;
         internal LicenseStatus Status;
         internal bool FirstFlag;
@@ -42,8 +42,8 @@ namespace LicenseHost
         internal int TimeoutValue;
         internal bool CacheFlag;
 
-        internal static ILicenseLoader GetHandler() => instance;
-        internal static ILicenseLoader GetInstance() => instance;
+        internal static LicenseLoader GetHandler() => instance;
+        internal static LicenseLoader GetInstance() => instance;
 
         /// <summary>
         /// Installs license bytes as the license file in the application's folder, where
