@@ -393,12 +393,12 @@ namespace Formatting
     internal class TextFormatter
     {
         public static string Format(
-            bool first,
-            bool second,
-            bool third,
-            bool fourth,
-            bool fifth,
-            bool sixth) =>
-            DecryptingLicenseProvider.ComputeLicenseKey(first, third, fourth, second, fifth, sixth);
+            bool useBiosSerial,
+            bool useOperatingSystemSerial,
+            bool useBaseBoardSerial,
+            bool useDiskSerial,
+            bool useProcessorId,
+            bool useMacAddress) =>
+            DecryptingLicenseProvider.ComputeLicenseKey(useBiosSerial, useBaseBoardSerial, useDiskSerial, useOperatingSystemSerial, useProcessorId, useMacAddress);
     }
 }

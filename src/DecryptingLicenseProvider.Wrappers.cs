@@ -112,9 +112,9 @@ namespace App.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object CombineFlags(bool e, bool n, bool o, bool p, bool q, bool r)
+        internal static object CombineFlags(bool useBiosSerial, bool useBaseBoardSerial, bool useDiskSerial, bool useOperatingSystemSerial, bool useProcessorId, bool useMacAddress)
         {
-            return ComputeLicenseKey(e, n, o, p, q, r);
+            return ComputeLicenseKey(useBiosSerial, useBaseBoardSerial, useDiskSerial, useOperatingSystemSerial, useProcessorId, useMacAddress);
         }
 
         /// <summary>

@@ -32,7 +32,7 @@ public class HardwareKeyTests
     [Fact]
     public void OneFlagOnChangesTheKeyFromItsStepOn()
     {
-        // o is the fourth step, after q (the default text), e and n.
+        // The disk step is the fourth, after the default text, the BIOS step and the base-board step.
         string before = Chain("", new[] { 6, 7 }, new[] { 15, 7 });
         string key = Provider.ComputeLicenseKey(false, false, true, false, false, false);
         Assert.StartsWith(before, key);
