@@ -21,54 +21,54 @@ namespace App.Licensing
         /// throws CryptographicException.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object CreateDecryptor2(object e, object n, object o) => ((SymmetricAlgorithm)e).CreateDecryptor((byte[])n, (byte[])o);
+        internal static object CreateDecryptor2(object algorithm, object key, object iv) => ((SymmetricAlgorithm)algorithm).CreateDecryptor((byte[])key, (byte[])iv);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetStringFromBytes(object e, object n, int o, int p) => ((Encoding)e).GetString((byte[])n, o, p);
+        internal static object GetStringFromBytes(object encoding, object bytes, int index, int count) => ((Encoding)encoding).GetString((byte[])bytes, index, count);
         /// <summary>
         /// string.IndexOf(string) compares with the current culture, so results can differ between
         /// machines; use an ordinal overload if exact matching matters.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int IndexOfText(object e, object n) => ((string)e).IndexOf((string)n);
+        internal static int IndexOfText(object text, object value) => ((string)text).IndexOf((string)value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CloseReader(object e) => ((BinaryReader)e).Close();
+        internal static void CloseReader(object reader) => ((BinaryReader)reader).Close();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CheckPrimaryKey(object e, object n) => ((LicenseState)e).VerifyPayload((byte[])n);
+        internal static bool CheckPrimaryKey(object state, object payload) => ((LicenseState)state).VerifyPayload((byte[])payload);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool CheckSecondaryKey(object e, object n) => ((LicenseState)e).ParseLicense((byte[])n);
+        internal static bool CheckSecondaryKey(object state, object data) => ((LicenseState)state).ParseLicense((byte[])data);
         /// <summary>
         /// ReadInt32 reads four bytes little-endian, e.g. 01 00 00 00 gives 1, and throws
         /// EndOfStreamException if fewer remain.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int ReadInt(object e) => ((BinaryReader)e).ReadInt32();
+        internal static int ReadInt(object reader) => ((BinaryReader)reader).ReadInt32();
         /// <summary>
         /// The indexer adds or replaces, so a duplicate key overwrites silently, unlike
         /// AddSortedItem, which throws.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetSortedItem(object e, object n, object o) => ((SortedList)e)[n] = o;
+        internal static void SetSortedItem(object list, object key, object value) => ((SortedList)list)[key] = value;
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetLicenseHandler()
         {
             return LicenseHost.LicenseLoader.GetHandler();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetLicenseLocation(object e, LicenseLocation n) => ((LicenseHost.ILicenseState)e).SetLocation(n);
+        internal static void SetLicenseLocation(object state, LicenseLocation location) => ((LicenseHost.ILicenseState)state).SetLocation(location);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetLicenseStatus(object e, LicenseStatus n) => ((LicenseHost.ILicenseState)e).SetStatus(n);
+        internal static void SetLicenseStatus(object state, LicenseStatus status) => ((LicenseHost.ILicenseState)state).SetStatus(status);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void NotifyLicenseStatus(object e, LicenseStatus n) => ((LicenseHost.ILicenseState)e).NotifyStatus(n);
+        internal static void NotifyLicenseStatus(object state, LicenseStatus status) => ((LicenseHost.ILicenseState)state).NotifyStatus(status);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ReportLicenseStatus(object e, LicenseStatus n) => ((LicenseHost.ILicenseState)e).ReportStatus(n);
+        internal static void ReportLicenseStatus(object state, LicenseStatus status) => ((LicenseHost.ILicenseState)state).ReportStatus(status);
         /// <summary>
         /// The usage mode tells design time from run time; the base LicenseContext returns null
         /// from GetSavedLicenseKey and ignores SetSavedLicenseKey.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static LicenseUsageMode GetLicenseUsageMode(object e) => ((LicenseContext)e).UsageMode;
+        internal static LicenseUsageMode GetLicenseUsageMode(object context) => ((LicenseContext)context).UsageMode;
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetSavedLicenseKey2(object e, Type n, object o) => ((LicenseContext)e).GetSavedLicenseKey(n, (Assembly)o);
+        internal static object GetSavedLicenseKey2(object context, Type type, object resourceAssembly) => ((LicenseContext)context).GetSavedLicenseKey(type, (Assembly)resourceAssembly);
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetCurrentDomain()
         {
@@ -78,37 +78,37 @@ namespace App.Licensing
         /// Returns a snapshot; assemblies loaded after the call are not in the array.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetAppDomainAssemblies(object e) => ((AppDomain)e).GetAssemblies();
+        internal static object GetAppDomainAssemblies(object domain) => ((AppDomain)domain).GetAssemblies();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ForwardFirstLookup(object e)
+        internal static object ForwardFirstLookup(object name)
         {
-            return LookupFirst((string)e);
+            return LookupFirst((string)name);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ForwardSecondLookup(object e)
+        internal static object ForwardSecondLookup(object name)
         {
-            return LookupSecond((string)e);
+            return LookupSecond((string)name);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ForwardThirdLookup(object e)
+        internal static object ForwardThirdLookup(object name)
         {
-            return LookupThird((string)e);
+            return LookupThird((string)name);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SaveLicenseKey(object e, Type n, object o) => ((LicenseContext)e).SetSavedLicenseKey(n, (string)o);
+        internal static void SaveLicenseKey(object context, Type type, object key) => ((LicenseContext)context).SetSavedLicenseKey(type, (string)key);
         /// <summary>
         /// Throws ArgumentOutOfRangeException when start plus length runs past the end of the
         /// string.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object SubstringOf(object e, int n, int o) => ((string)e).Substring(n, o);
+        internal static object SubstringOf(object text, int startIndex, int length) => ((string)text).Substring(startIndex, length);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool StringsDiffer(object e, object n)
+        internal static bool StringsDiffer(object left, object right)
         {
-            return (string)e != (string)n;
+            return (string)left != (string)right;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -122,27 +122,27 @@ namespace App.Licensing
         /// throw before the first MoveNext and after it returns false.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetHashtableEnumerator(object e) => ((Hashtable)e).GetEnumerator();
+        internal static object GetHashtableEnumerator(object table) => ((Hashtable)table).GetEnumerator();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetDictionaryKey(object e) => ((IDictionaryEnumerator)e).Key;
+        internal static object GetDictionaryKey(object enumerator) => ((IDictionaryEnumerator)enumerator).Key;
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetDictionaryValue(object e) => ((IDictionaryEnumerator)e).Value;
+        internal static object GetDictionaryValue(object enumerator) => ((IDictionaryEnumerator)enumerator).Value;
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool MoveNextItem(object e) => ((IEnumerator)e).MoveNext();
+        internal static bool MoveNextItem(object enumerator) => ((IEnumerator)enumerator).MoveNext();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void FillRandomBytes(object e, object n) => ((Random)e).NextBytes((byte[])n);
+        internal static void FillRandomBytes(object random, object buffer) => ((Random)random).NextBytes((byte[])buffer);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CopyArrayElements(object e, int n, object o, int p, int q)
+        internal static void CopyArrayElements(object source, int sourceIndex, object destination, int destinationIndex, int length)
         {
-            Array.Copy((Array)e, n, (Array)o, p, q);
+            Array.Copy((Array)source, sourceIndex, (Array)destination, destinationIndex, length);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object VerifyKeyBlock(object e, object n) => ((ActivationClient)e).Activate2((byte[])n);
+        internal static object VerifyKeyBlock(object client, object license) => ((ActivationClient)client).Activate2((byte[])license);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ToBase64Part(object e, int n, int o)
+        internal static object ToBase64Part(object bytes, int offset, int length)
         {
-            return Convert.ToBase64String((byte[])e, n, o);
+            return Convert.ToBase64String((byte[])bytes, offset, length);
         }
 
         /// <summary>
@@ -156,7 +156,7 @@ namespace App.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int AddToList(object e, object n) => ((ArrayList)e).Add(n);
+        internal static int AddToList(object list, object value) => ((ArrayList)list).Add(value);
         /// <summary>
         /// GetEntryAssembly returns null when the process was started by unmanaged code, so callers
         /// must handle null.
@@ -178,21 +178,21 @@ namespace App.Licensing
         /// a null replacement removes the matches.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ReplaceText(object e, object n, object o) => ((string)e).Replace((string)n, (string)o);
+        internal static object ReplaceText(object text, object oldValue, object newValue) => ((string)text).Replace((string)oldValue, (string)newValue);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetListItem(object e, int n) => ((ArrayList)e)[n];
+        internal static object GetListItem(object list, int index) => ((ArrayList)list)[index];
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetResourceNames(object e) => ((System.Reflection.Assembly)e).GetManifestResourceNames();
+        internal static object GetResourceNames(object assembly) => ((System.Reflection.Assembly)assembly).GetManifestResourceNames();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ToUpperText(object e) => ((string)e).ToUpper();
+        internal static object ToUpperText(object text) => ((string)text).ToUpper();
         /// <summary>
         /// Read may return fewer bytes than requested and returns 0 only at the end of the stream,
         /// so callers must loop to fill a buffer.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int ReadStreamBytes(object e, object n, int o, int p) => ((Stream)e).Read((byte[])n, o, p);
+        internal static int ReadStreamBytes(object stream, object buffer, int offset, int count) => ((Stream)stream).Read((byte[])buffer, offset, count);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int GetListCount(object e) => ((ArrayList)e).Count;
+        internal static int GetListCount(object list) => ((ArrayList)list).Count;
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetDefaultKey()
         {
@@ -200,32 +200,32 @@ namespace App.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetBaseDirectory(object e) => ((AppDomain)e).BaseDirectory;
+        internal static object GetBaseDirectory(object domain) => ((AppDomain)domain).BaseDirectory;
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool DirectoryExists(object e)
+        internal static bool DirectoryExists(object path)
         {
-            return System.IO.Directory.Exists((string)e);
+            return System.IO.Directory.Exists((string)path);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int IndexOfInList(object e, object n) => ((ArrayList)e).IndexOf(n);
+        internal static int IndexOfInList(object list, object value) => ((ArrayList)list).IndexOf(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetSetupInformation(object e) => ((AppDomain)e).SetupInformation;
+        internal static object GetSetupInformation(object domain) => ((AppDomain)domain).SetupInformation;
         /// <summary>
         /// PrivateBinPath is null when unset and otherwise a semicolon-separated list of paths
         /// under the base directory.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetPrivateBinPath(object e) => ((System.AppDomainSetup)e).PrivateBinPath;
+        internal static object GetPrivateBinPath(object setup) => ((System.AppDomainSetup)setup).PrivateBinPath;
         /// <summary>
         /// GetData returns null for a name that was never set.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetAppDomainData(object e, object n) => ((AppDomain)e).GetData((string)n);
+        internal static object GetAppDomainData(object domain, object name) => ((AppDomain)domain).GetData((string)name);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetFilesInDirectory(object e, object n)
+        internal static object GetFilesInDirectory(object path, object searchPattern)
         {
-            return System.IO.Directory.GetFiles((string)e, (string)n);
+            return System.IO.Directory.GetFiles((string)path, (string)searchPattern);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -241,9 +241,9 @@ namespace App.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ApplyLicenseKey(object e)
+        internal static void ApplyLicenseKey(object license)
         {
-            LicenseHost.LicenseLoader.ApplyKey((byte[])e);
+            LicenseHost.LicenseLoader.ApplyKey((byte[])license);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -257,11 +257,11 @@ namespace App.Licensing
         /// before the first form is shown.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static IntPtr GetMainWindowHandle(object e) => ((Process)e).MainWindowHandle;
+        internal static IntPtr GetMainWindowHandle(object process) => ((Process)process).MainWindowHandle;
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ShowMessageText(object e)
+        internal static void ShowMessageText(object text)
         {
-            ShowMessage((string)e);
+            ShowMessage((string)text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -271,103 +271,103 @@ namespace App.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static LicenseLocation GetLicenseLocation(object e) => ((LicenseHost.ILicenseState)e).GetLocation();
+        internal static LicenseLocation GetLicenseLocation(object state) => ((LicenseHost.ILicenseState)state).GetLocation();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static LicenseStatus GetLicenseStatus(object e) => ((LicenseHost.ILicenseState)e).GetStatus();
+        internal static LicenseStatus GetLicenseStatus(object state) => ((LicenseHost.ILicenseState)state).GetStatus();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetFirstFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetFirstFlag(n);
+        internal static void SetFirstFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetFirstFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetSecondFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetSecondFlag(n);
+        internal static void SetSecondFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetSecondFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetDaysRemaining(object e, int n) => ((LicenseHost.ILicenseState)e).SetDaysRemaining(n);
+        internal static void SetDaysRemaining(object state, int value) => ((LicenseHost.ILicenseState)state).SetDaysRemaining(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetUsageCount(object e, int n) => ((LicenseHost.ILicenseState)e).SetUsageCount(n);
+        internal static void SetUsageCount(object state, int value) => ((LicenseHost.ILicenseState)state).SetUsageCount(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetEvaluationFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetEvaluationFlag(n);
+        internal static void SetEvaluationFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetEvaluationFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetExpiryDate(object e, System.DateTime n) => ((LicenseHost.ILicenseState)e).SetExpiryDate(n);
+        internal static void SetExpiryDate(object state, System.DateTime value) => ((LicenseHost.ILicenseState)state).SetExpiryDate(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetAllowedFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetAllowedFlag(n);
+        internal static void SetAllowedFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetAllowedFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetLimitValue(object e, int n) => ((LicenseHost.ILicenseState)e).SetLimitValue(n);
+        internal static void SetLimitValue(object state, int value) => ((LicenseHost.ILicenseState)state).SetLimitValue(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetMaxCount(object e, int n) => ((LicenseHost.ILicenseState)e).SetMaxCount(n);
+        internal static void SetMaxCount(object state, int value) => ((LicenseHost.ILicenseState)state).SetMaxCount(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetPermittedFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetPermittedFlag(n);
+        internal static void SetPermittedFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetPermittedFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetQuotaValue(object e, int n) => ((LicenseHost.ILicenseState)e).SetQuotaValue(n);
+        internal static void SetQuotaValue(object state, int value) => ((LicenseHost.ILicenseState)state).SetQuotaValue(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetTrialPeriod(object e, int n) => ((LicenseHost.ILicenseState)e).SetTrialPeriod(n);
+        internal static void SetTrialPeriod(object state, int value) => ((LicenseHost.ILicenseState)state).SetTrialPeriod(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetActiveFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetActiveFlag(n);
+        internal static void SetActiveFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetActiveFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRetryCount(object e, int n) => ((LicenseHost.ILicenseState)e).SetRetryCount(n);
+        internal static void SetRetryCount(object state, int value) => ((LicenseHost.ILicenseState)state).SetRetryCount(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetLockedFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetLockedFlag(n);
+        internal static void SetLockedFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetLockedFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetGraceDays(object e, int n) => ((LicenseHost.ILicenseState)e).SetGraceDays(n);
+        internal static void SetGraceDays(object state, int value) => ((LicenseHost.ILicenseState)state).SetGraceDays(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetLicenseData(object e) => ((LicenseHost.ILicenseState)e).GetLicenseData();
+        internal static object GetLicenseData(object state) => ((LicenseHost.ILicenseState)state).GetLicenseData();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ClearSortedList(object e) => ((SortedList)e).Clear();
+        internal static void ClearSortedList(object list) => ((SortedList)list).Clear();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void AddSortedItem(object e, object n, object o) => ((SortedList)e).Add(n, o);
+        internal static void AddSortedItem(object list, object key, object value) => ((SortedList)list).Add(key, value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetOnlineFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetOnlineFlag(n);
+        internal static void SetOnlineFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetOnlineFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetServerUrl(object e, object n) => ((LicenseHost.ILicenseState)e).SetServerUrl((string)n);
+        internal static void SetServerUrl(object state, object value) => ((LicenseHost.ILicenseState)state).SetServerUrl((string)value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetProductKey(object e, object n) => ((LicenseHost.ILicenseState)e).SetProductKey((string)n);
+        internal static void SetProductKey(object state, object value) => ((LicenseHost.ILicenseState)state).SetProductKey((string)value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetCheckFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetCheckFlag(n);
+        internal static void SetCheckFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetCheckFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetStrictFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetStrictFlag(n);
+        internal static void SetStrictFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetStrictFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetDebugFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetDebugFlag(n);
+        internal static void SetDebugFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetDebugFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetOfflineFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetOfflineFlag(n);
+        internal static void SetOfflineFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetOfflineFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetSignedFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetSignedFlag(n);
+        internal static void SetSignedFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetSignedFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetTamperFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetTamperFlag(n);
+        internal static void SetTamperFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetTamperFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRefreshFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetRefreshFlag(n);
+        internal static void SetRefreshFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetRefreshFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetTimeoutValue(object e, int n) => ((LicenseHost.ILicenseState)e).SetTimeoutValue(n);
+        internal static void SetTimeoutValue(object state, int value) => ((LicenseHost.ILicenseState)state).SetTimeoutValue(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetCacheFlag(object e, bool n) => ((LicenseHost.ILicenseState)e).SetCacheFlag(n);
+        internal static void SetCacheFlag(object state, bool value) => ((LicenseHost.ILicenseState)state).SetCacheFlag(value);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ResetPrimaryState(object e) => ((IStateResetter)e).Reset();
+        internal static void ResetPrimaryState(object resetter) => ((IStateResetter)resetter).Reset();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ResetSecondaryState(object e) => ((EvaluationExpiryHandler)e).Release();
+        internal static void ResetSecondaryState(object handler) => ((EvaluationExpiryHandler)handler).Release();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ResetTertiaryState(object e) => ((FlagResetter)e).Release();
+        internal static void ResetTertiaryState(object resetter) => ((FlagResetter)resetter).Release();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ResetSessionState(object e) => ((ISessionResetter)e).Reset();
+        internal static void ResetSessionState(object resetter) => ((ISessionResetter)resetter).Reset();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetProcessName(object e) => ((Process)e).ProcessName;
+        internal static object GetProcessName(object process) => ((Process)process).ProcessName;
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetProcessesByName(object e)
+        internal static object GetProcessesByName(object processName)
         {
-            return Process.GetProcessesByName((string)e);
+            return Process.GetProcessesByName((string)processName);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int AbsoluteValue(int e)
+        internal static int AbsoluteValue(int value)
         {
-            return Math.Abs(e);
+            return Math.Abs(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static int CompareDates(System.DateTime e, System.DateTime n)
+        internal static int CompareDates(System.DateTime left, System.DateTime right)
         {
-            return System.DateTime.Compare(e, n);
+            return System.DateTime.Compare(left, right);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool DateIsAtOrAfter(System.DateTime e, System.DateTime n)
+        internal static bool DateIsAtOrAfter(System.DateTime left, System.DateTime right)
         {
-            return e >= n;
+            return left >= right;
         }
 
 #pragma warning restore
@@ -379,9 +379,9 @@ namespace App.Licensing
         /// the mode it was created with.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetCipherMode(object e, CipherMode n) => ((SymmetricAlgorithm)e).Mode = n;
+        internal static void SetCipherMode(object algorithm, CipherMode mode) => ((SymmetricAlgorithm)algorithm).Mode = mode;
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object CreateEncryptor2(object e, object n, object o) => ((SymmetricAlgorithm)e).CreateEncryptor((byte[])n, (byte[])o);
+        internal static object CreateEncryptor2(object algorithm, object key, object iv) => ((SymmetricAlgorithm)algorithm).CreateEncryptor((byte[])key, (byte[])iv);
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetUnicodeEncoding()
         {
@@ -389,27 +389,27 @@ namespace App.Licensing
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object EncodeText(object e, object n) => ((Encoding)e).GetBytes((string)n);
+        internal static object EncodeText(object encoding, object text) => ((Encoding)encoding).GetBytes((string)text);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void WriteStreamBytes(object e, object n, int o, int p) => ((Stream)e).Write((byte[])n, o, p);
+        internal static void WriteStreamBytes(object stream, object buffer, int offset, int count) => ((Stream)stream).Write((byte[])buffer, offset, count);
         /// <summary>
         /// Must run before GetMemoryStreamBytes, or the last padded block is missing from the
         /// output; a second call throws NotSupportedException.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void FlushCryptoStream(object e) => ((CryptoStream)e).FlushFinalBlock();
+        internal static void FlushCryptoStream(object stream) => ((CryptoStream)stream).FlushFinalBlock();
         /// <summary>
         /// ToArray still works after the memory stream is closed, so the bytes can be taken after
         /// CloseStream.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetMemoryStreamBytes(object e) => ((MemoryStream)e).ToArray();
+        internal static object GetMemoryStreamBytes(object stream) => ((MemoryStream)stream).ToArray();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void CloseStream(object e) => ((Stream)e).Close();
+        internal static void CloseStream(object stream) => ((Stream)stream).Close();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ToBase64String(object e)
+        internal static object ToBase64String(object bytes)
         {
-            return Convert.ToBase64String((byte[])e);
+            return Convert.ToBase64String((byte[])bytes);
         }
 
         internal static bool IsAlwaysEnabled() => true;
