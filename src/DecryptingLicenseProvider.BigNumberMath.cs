@@ -325,7 +325,7 @@ namespace App.Licensing
 
         [GeneratedCode("wsdl", "2.0.50727.42")]
         internal delegate void
-            StatusChangedHandler(
+            ActivateCompletedEventHandler(
             object sender,
             ActivateCompletedEventArgs e);
 

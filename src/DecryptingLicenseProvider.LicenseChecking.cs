@@ -28,20 +28,20 @@ namespace App.Licensing
 			
 			private System.Threading.SendOrPostCallback activateOperationCompleted;
 			
-			private StatusChangedHandler activateCompleted;
+			private ActivateCompletedEventHandler activateCompleted;
 			
 			public ActivationService(string url) {
 				this.Url = url;
 			}
 
-			public event StatusChangedHandler ActivateCompleted {
+			public event ActivateCompletedEventHandler ActivateCompleted {
 				[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				add {
-					activateCompleted = ((StatusChangedHandler)(System.Delegate.Combine(activateCompleted, value)));
+					activateCompleted = ((ActivateCompletedEventHandler)(System.Delegate.Combine(activateCompleted, value)));
 				}
 				[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 				remove {
-					activateCompleted = ((StatusChangedHandler)(System.Delegate.Remove(activateCompleted, value)));
+					activateCompleted = ((ActivateCompletedEventHandler)(System.Delegate.Remove(activateCompleted, value)));
 				}
 			}
 
