@@ -32,7 +32,7 @@ namespace App.Licensing
             lock (ContextLock)
             {
                 LicenseState state = new LicenseState();
-                FileBuffer = (byte[])ForwardThirdLookup(LicenseFileName);
+                FileBuffer = (byte[])ForwardLicenseLookup(LicenseFileName);
                 LicenseStatus status;
                 if (FileBuffer == null)
                     status = LicenseStatus.LicenseNotFound;
@@ -68,7 +68,7 @@ namespace App.Licensing
         /// The full path of the license file in the application's folder, else in a folder of its
         /// private bin path; null when there is none.
         /// </summary>
-        private static string LookupFirst(string name)
+        private static string LookupLicenseFile(string name)
         {
             object domain = GetCurrentDomain();
             string baseDirectory = (string)GetBaseDirectory(domain);
@@ -92,7 +92,7 @@ namespace App.Licensing
         /// The path of a loaded assembly other than this library that carries the manifest resource
         /// name, a license assembly; null when there is none.
         /// </summary>
-        private static string LookupSecond(string name)
+        private static string LookupLicenseAssembly(string name)
         {
             foreach (Assembly assembly in (Assembly[])GetAppDomainAssemblies(GetCurrentDomain()))
             {
@@ -107,15 +107,15 @@ namespace App.Licensing
         /// The license bytes from the license file, else from the license assembly's resource,
         /// recording where they were found; null when there is no license.
         /// </summary>
-        private static byte[] LookupThird(string name)
+        private static byte[] LookupLicense(string name)
         {
-            LicenseFilePath = (string)ForwardFirstLookup(name);
+            LicenseFilePath = (string)ForwardLicenseFileLookup(name);
             if (LicenseFilePath != null)
             {
                 SetLicenseLocation(GetLicenseHandler(), LicenseLocation.HDD);
                 return File.ReadAllBytes(LicenseFilePath);
             }
-            LicenseFilePath = (string)ForwardSecondLookup(name);
+            LicenseFilePath = (string)ForwardLicenseAssemblyLookup(name);
             if (LicenseFilePath == null)
                 return null;
             SetLicenseLocation(GetLicenseHandler(), LicenseLocation.ExternalAssembly);

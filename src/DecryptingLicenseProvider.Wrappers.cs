@@ -80,21 +80,21 @@ namespace App.Licensing
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetAppDomainAssemblies(object domain) => ((AppDomain)domain).GetAssemblies();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ForwardFirstLookup(object name)
+        internal static object ForwardLicenseFileLookup(object name)
         {
-            return LookupFirst((string)name);
+            return LookupLicenseFile((string)name);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ForwardSecondLookup(object name)
+        internal static object ForwardLicenseAssemblyLookup(object name)
         {
-            return LookupSecond((string)name);
+            return LookupLicenseAssembly((string)name);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object ForwardThirdLookup(object name)
+        internal static object ForwardLicenseLookup(object name)
         {
-            return LookupThird((string)name);
+            return LookupLicense((string)name);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
