@@ -370,8 +370,6 @@ namespace App.Licensing
             return left >= right;
         }
 
-#pragma warning restore
-#pragma warning disable
         internal static bool AlwaysTrue() => true;
         internal static bool AlwaysFalse() => false;
         /// <summary>
